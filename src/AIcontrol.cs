@@ -72,7 +72,7 @@ public class AIcontrol : MonoBehaviour {
 		int value;
 		int count;
 		
-	void Awake(){}
+	void Awake(){Obj=this;}
 	// Use this for initialization
 	void Start () {
 				speed=60f;
@@ -529,10 +529,14 @@ public class AIcontrol : MonoBehaviour {
 
 	
 			void PlayplayerRandomvoicenow(int minindex, int maxindex){
+				Playervoicesource.clip=Playervoiceclips[Random.Range(minindex,maxindex)];
+				Playervoicesource.Play();
 			}
 
 			
 			void PlayplayerSolovoicenow(int Index){
+				Playervoicesource.clip=Playervoiceclips[Index];
+				Playervoicesource.Play();
 			}
 
 }

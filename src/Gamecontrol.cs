@@ -106,6 +106,8 @@ public class Gamecontrol : MonoBehaviour
 
 	void Awake()
 	{
+		Obj = this;
+
 		// Input flags are static, so they are cleared here to avoid carrying presses over from a
 		// previous scene.
 		Boosterclicked = Deaccel = Accel = Rightlean = Leftlean = false;
@@ -413,6 +415,7 @@ public class Gamecontrol : MonoBehaviour
 
                 if (!Nitrosound.isPlaying) 
                 {
+                    Nitrosound.Play ();
                 }
 			}
 
@@ -824,12 +827,14 @@ public class Gamecontrol : MonoBehaviour
 
 	void PlayplayerRandomvoicenow(int minindex,int maxindex)
 	{
-
+		Playervoicesource.clip = Playervoiceclips [Random.Range (minindex, maxindex)];
+		Playervoicesource.Play ();
 	}
 
 	void PlayplayerSolovoicenow(int Index)
 	{
-
+		Playervoicesource.clip = Playervoiceclips [Index];
+		Playervoicesource.Play ();
 	}
 
 	void PlayCarlandsound()

@@ -1,0 +1,46 @@
+// Test helpers: start the program afresh, as a new process would, and play it through the host.
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+static class Play
+{
+	public static void Start (params string[] args)
+	{
+		foreach (var assembly in new [] { typeof (GameObject).Assembly, typeof (Gamecontrol).Assembly, typeof (Scenes).Assembly })
+			foreach (var type in assembly.GetTypes ())
+				if (!type.ContainsGenericParameters)
+					type.TypeInitializer?.Invoke (null, null);
+		Program.Start (args);
+	}
+
+	// Runs the host's input lines and returns the last status line.
+	public static string Do (params string[] lines)
+	{
+		string status = null;
+		foreach (var line in lines)
+			status = Program.Execute (line) ?? status;
+		return status;
+	}
+
+	public static Transform Player => Gamecontrol.Obj.transform;
+
+	// Rides with the throttle held, taking the video's resume after a crash, until done or time is up.
+	public static bool Ride (float seconds, Func<bool> done)
+	{
+		for (float time = 0; time < seconds && !done (); time += 0.1f) {
+			if (UIcontrol.Obj.Resumpageset.activeSelf)
+				UIcontrol.Obj.watchvideobuttonclicked ();
+			if (!Gamecontrol.Accel)
+				UIcontrol.Obj.Accelnow ();
+			Engine.Run (0.1f);
+		}
+		return done ();
+	}
+
+	// Moves a scene object into the player's path, the given distance ahead.
+	public static void PlaceAhead (GameObject thing, float distance, float side = 0) =>
+		thing.transform.position = Player.position + new Vector3 (side, 0, distance);
+}
