@@ -118,6 +118,9 @@ public static class Scenes
 		Fill (hud, canvas.transform);
 		hud.allMaterials.Add (new Material { name = "Road" });
 		hud.Boosterfillimg.fillAmount = 0;
+		hud.Nightcolor = new Color (0.1f, 0.1f, 0.25f);
+		hud.Nightfogcolor = new Color (0.05f, 0.05f, 0.1f);
+		hud.Directionlightcolor = new Color (0.3f, 0.3f, 0.5f);
 		foreach (var score in hud.Scoretexts) {
 			score.gameObject.SetActive (false);
 			score.gameObject.AddComponent<Disableit> ();

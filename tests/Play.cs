@@ -1,5 +1,9 @@
 // Test helpers: start the program afresh, as a new process would, and play it through the host.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +11,17 @@ using Xunit;
 
 static class Play
 {
+	static Dictionary<FieldInfo, object> statics;
+
+	// Puts every static back as it first was, with fresh empty collections, then starts as Main does.
 	public static void Start (params string[] args)
 	{
-		foreach (var assembly in new [] { typeof (GameObject).Assembly, typeof (Gamecontrol).Assembly, typeof (Scenes).Assembly })
-			foreach (var type in assembly.GetTypes ())
-				if (!type.ContainsGenericParameters)
-					type.TypeInitializer?.Invoke (null, null);
+		statics ??= (from assembly in new [] { typeof (GameObject).Assembly, typeof (Gamecontrol).Assembly, typeof (Scenes).Assembly }
+			from type in assembly.GetTypes () where !type.ContainsGenericParameters
+			from field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) where !field.IsLiteral && !field.IsInitOnly
+			select field).ToDictionary (field => field, field => field.GetValue (null));
+		foreach (var (field, value) in statics)
+			field.SetValue (null, value is ICollection && !(value is Array) ? Activator.CreateInstance (field.FieldType) : value);
 		Program.Start (args);
 	}
 
