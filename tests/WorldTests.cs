@@ -7,11 +7,18 @@ using static Play;
 public class WorldTests
 {
 	[Fact]
-	public void Camera_CyclesItsViewsTweensIntoViewFourAndFollowcamFollows ()
+	public void Camera_LooksAtTheIntroThenCyclesItsViewsAndFollowcamFollows ()
 	{
 		Start ("game", "seed", "1");
+		PopupManager._instance.isShowingPopup = true;
 		var camera = Camfollow.Obj.transform;
-		Assert.Contains ("Camerahelpobj", Do ("wait 1"));
+		Assert.Contains ("Camerahelpobj", Do ("wait 2"));
+		Assert.True (Gamecontrol.Intronow);
+		Assert.Equal (Quaternion.LookRotation (Camfollow.Obj.Lookobj.position - camera.position).eulerAngles.x, camera.eulerAngles.x, 0);
+		Do ("wait 4");
+		Assert.Equal (12, camera.eulerAngles.x, 1);
+		Do ("UIcontrol.StartCountDown", "wait 5.1");
+		Assert.False (Gamecontrol.Intronow);
 		Do ("Camfollow.Checkcamveiew", "wait 0.1");
 		Assert.Null (camera.parent);
 		Assert.Equal (new Vector3 (0, Player.position.y + 5.5f, Player.position.z - 12), camera.position);
