@@ -63,7 +63,7 @@ public static class Program
 			return null;
 		}
 		int dot = words [0].IndexOf ('.');
-		var type = typeof (Gamecontrol).Assembly.GetType (words [0].Substring (0, Math.Max (dot, 0))) ?? typeof (AdManager).Assembly.GetType (words [0].Substring (0, Math.Max (dot, 0)));
+		var type = dot < 0 ? null : typeof (Gamecontrol).Assembly.GetType (words [0].Substring (0, dot));
 		var method = type?.GetMethod (words [0].Substring (dot + 1)) ?? throw new ArgumentException ("unknown input: " + line);
 		var target = Engine.objects.Select (gameObject => gameObject.GetComponent (type)).FirstOrDefault (component => component);
 		var parameters = method.GetParameters ();

@@ -61,7 +61,6 @@ namespace UnityEngine
 		public override bool Equals (object other) => other is Vector3 v && this == v;
 		public override int GetHashCode () => (x, y, z).GetHashCode ();
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
-		public override string ToString () => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Vector4

@@ -34,9 +34,6 @@ namespace UnityEngine
 			if (obj is Component component) {
 				component.gameObject.components.Remove (component);
 				component.destroyed = true;
-			} else if (obj is GameObject gameObject) {
-				gameObject.transform.SetParent (null);
-				Engine.Discard (gameObject);
 			}
 		}
 	}
