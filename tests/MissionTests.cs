@@ -73,6 +73,7 @@ public class MissionTests
 		var rival = AIcontrol.Obj;
 		Assert.True (Ride (40, () => AIcontrol.Boosterclicked));
 		Assert.True (rival.Nitroeffect.activeSelf);
+		Assert.InRange (System.Array.IndexOf (rival.Playervoiceclips, rival.Playervoicesource.clip), 0, 10);
 		Assert.NotEqual (2, rival.transform.position.x);
 		Assert.Equal (AIcontrol.Travelleddistance * 400 / UIcontrol.Obj.Multiplayertargetdistance, UIcontrol.Obj.AIplayericon.transform.localPosition.x, 1);
 		Assert.Equal (Gamecontrol.Travelleddistance * 400 / UIcontrol.Obj.Multiplayertargetdistance, UIcontrol.Obj.Playericon.transform.localPosition.x, 1);

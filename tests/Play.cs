@@ -36,17 +36,18 @@ static class Play
 
 	public static Transform Player => Gamecontrol.Obj.transform;
 
-	// Rides with the throttle held, taking the video's resume after a crash, until done or time is up.
+	// Rides with the throttle held, taking the video's resume after a crash, until done while riding
+	// or until the time is up.
 	public static bool Ride (float seconds, Func<bool> done)
 	{
-		for (float time = 0; time < seconds && !done (); time += 0.1f) {
+		for (float time = 0; time < seconds && (Gamecontrol.Gamestopnow || !done ()); time += 0.1f) {
 			if (UIcontrol.Obj.Resumpageset.activeSelf)
 				UIcontrol.Obj.watchvideobuttonclicked ();
 			if (!Gamecontrol.Accel)
 				UIcontrol.Obj.Accelnow ();
 			Engine.Run (0.1f);
 		}
-		return done ();
+		return !Gamecontrol.Gamestopnow && done ();
 	}
 
 	// Moves a scene object into the player's path, the given distance ahead.

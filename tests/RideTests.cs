@@ -61,14 +61,16 @@ public class RideTests
 	public void Magnet_PullsTheCoinsAheadToTheRiderForSevenSeconds ()
 	{
 		Start ("game", "seed", "1");
-		Assert.True (Ride (10, () => AIvehilcecontrol.Obj.Coinsets.Count > 0));
+		Assert.True (Ride (30, () => AIvehilcecontrol.Obj.Boosters.Exists (booster => booster.CompareTag ("Magnet"))));
 		int before = Gamecontrol.Collectedcoins;
+		PlaceAhead (AIvehilcecontrol.Obj.Boosters.Find (booster => booster.CompareTag ("Magnet")), 2);
 		PlaceAhead (AIvehilcecontrol.Obj.Coinsets [0], 15, 4);
-		Assert.Contains ("Magneteffect", Do ("key F", "wait 1.5"));
+		Assert.Contains ("Magneteffect", Do ("wait 1.5"));
 		Assert.Equal (before + 5, Gamecontrol.Collectedcoins);
 		Assert.Contains (Coinpool.Obj.Allcoins, coin => coin.activeSelf);
 		Assert.DoesNotContain ("Magneteffect", Do ("wait 5.6"));
 		Assert.False (Gamecontrol.Magnetpower);
+		Assert.Contains ("Magneteffect", Do ("key F", "wait 0.1"));
 	}
 
 	[Fact]
@@ -154,6 +156,7 @@ public class RideTests
 		var status = Do ("wait 0.5");
 		Assert.Contains ("health=0 ", status);
 		Assert.Contains ("Glasseffectimage", status);
+		Assert.InRange (System.Array.IndexOf (Gamecontrol.Obj.Playervoiceclips, Gamecontrol.Obj.Playervoicesource.clip), 8, 10);
 		Assert.True (Gamecontrol.Gamestopnow);
 		Assert.Contains ("Resumpageset", Do ("wait 1.6"));
 		Assert.DoesNotContain ("Resumpageset", Do ("UIcontrol.watchvideobuttonclicked", "wait 4.9"));
