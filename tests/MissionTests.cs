@@ -8,7 +8,7 @@ public class MissionTests
 	static MovingAICar[] Cars => AIvehilcecontrol.Obj.Allvehiclesrigidbodies.Select (body => body.GetComponent<MovingAICar> ())
 		.Where (car => car.gameObject.activeSelf && car.transform.position.z > Player.position.z + 20).ToArray ();
 
-	static bool Heavy (MovingAICar car) => car.transform.GetChild (car.Rampobj ? 1 : 0).name.Contains ("Heavy");
+	static bool Heavy (MovingAICar car) => car.transform.parent.name.Contains ("Heavy");
 
 	[Theory]
 	[InlineData (0, "COLLECT 3 CASH")]
