@@ -69,8 +69,6 @@ namespace UnityEngine
 				Engine.Activate (this);
 		}
 
-		public bool CompareTag (string value) => tag == value;
-
 		public T GetComponent<T> ()
 		{
 			foreach (var component in components)

@@ -40,8 +40,8 @@ public class RideTests
 	public void Nitro_PickupsAndKeyFillItAndBoostDrainsItPastMaxspeed ()
 	{
 		Start ("game", "seed", "1");
-		Assert.True (Ride (20, () => AIvehilcecontrol.Obj.Boosters.Exists (booster => booster.CompareTag ("Booster"))));
-		var pickup = AIvehilcecontrol.Obj.Boosters.Find (booster => booster.CompareTag ("Booster"));
+		Assert.True (Ride (20, () => AIvehilcecontrol.Obj.Boosters.Exists (booster => booster.tag == "Booster")));
+		var pickup = AIvehilcecontrol.Obj.Boosters.Find (booster => booster.tag == "Booster");
 		float before = Gamecontrol.Obj.Boostercount;
 		PlaceAhead (pickup, 5);
 		Do ("wait 0.3");
@@ -61,9 +61,9 @@ public class RideTests
 	public void Magnet_PullsTheCoinsAheadToTheRiderForSevenSeconds ()
 	{
 		Start ("game", "seed", "1");
-		Assert.True (Ride (30, () => AIvehilcecontrol.Obj.Boosters.Exists (booster => booster.CompareTag ("Magnet"))));
+		Assert.True (Ride (30, () => AIvehilcecontrol.Obj.Boosters.Exists (booster => booster.tag == "Magnet")));
 		int before = Gamecontrol.Collectedcoins;
-		PlaceAhead (AIvehilcecontrol.Obj.Boosters.Find (booster => booster.CompareTag ("Magnet")), 2);
+		PlaceAhead (AIvehilcecontrol.Obj.Boosters.Find (booster => booster.tag == "Magnet"), 2);
 		PlaceAhead (AIvehilcecontrol.Obj.Coinsets [0], 15, 4);
 		Assert.Contains ("Magneteffect", Do ("wait 1.5"));
 		Assert.Equal (before + 5, Gamecontrol.Collectedcoins);
