@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Call> invokes = new List<Call> ();
 		static List<Routine> routines = new List<Routine> ();
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
+		static Dictionary<(Type, string), (MethodInfo, bool)> methods = new Dictionary<(Type, string), (MethodInfo, bool)> ();
 		static bool loading;
 		static int frame;
 		static float fixedClock;
@@ -98,12 +98,15 @@ namespace UnityEngine
 		internal static void Send (MonoBehaviour behaviour, string message, object argument = null)
 		{
 			var key = (behaviour.GetType (), message);
-			if (!methods.TryGetValue (key, out var method))
-				methods [key] = method = key.Item1.GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (!methods.TryGetValue (key, out var found)) {
+				var info = key.Item1.GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				methods [key] = found = (info, info?.GetParameters ().Length > 0);
+			}
+			var (method, takesArgument) = found;
 			if (method == null)
 				return;
 			try {
-				method.Invoke (behaviour, method.GetParameters ().Length == 0 ? null : new [] { argument });
+				method.Invoke (behaviour, takesArgument ? new [] { argument } : null);
 			} catch (TargetInvocationException error) {
 				Debug.LogError (error.InnerException);
 			}
