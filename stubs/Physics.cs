@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics, plain: Rigidbody velocity moves the body each fixed step, box
 // colliders are axis-aligned boxes, newly overlapping pairs get OnTriggerEnter or OnCollisionEnter,
-// and Raycast finds the nearest box on a ray. No gravity and no collision response.
+// and Raycast finds the nearest box on a ray. No gravity; the one collision response is that a
+// moving body sinking into a solid box with no Rigidbody (the road) loses its downward velocity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -105,6 +106,8 @@ namespace UnityEngine
 					if (j == i || (b.body != null && j < i) || b.body == a.body)
 						continue;
 					if (a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z) {
+						if (b.body == null && !a.box.isTrigger && !b.box.isTrigger && !a.body.isKinematic && a.body.velocity.y < 0)
+							a.body.velocity.y = 0;
 						var pair = (Math.Min (a.box.id, b.box.id), Math.Max (a.box.id, b.box.id));
 						if (touching.Add (pair) && !contacts.Contains (pair))
 							entered.Add ((a.box, b.box));

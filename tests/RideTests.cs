@@ -141,6 +141,7 @@ public class RideTests
 		Assert.Equal (nitro + 10, Gamecontrol.Obj.Boostercount);
 		Assert.True (Ride (5, () => Camfollow.Obj.Cameranim.trigger == "Shakenow"));
 		Assert.True (Gamecontrol.Obj.Landsoundsource.isPlaying);
+		Assert.Contains ("speed=50 ", Do ("wait 0.5"));
 		Do ("key Q");
 		Assert.Equal ("Leftdrift", Gamecontrol.Obj.Carjumpanim.trigger);
 		Do ("key E");
