@@ -1,17 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Rival rider controller. Steerinput, the lean flags, Accel, Deaccel, Boosterclicked and Intronow
-/// are static, so every instance reads and writes one shared set of values.
+/// Rival rider controller. Intronow is static, so every instance reads and writes one shared
+/// value.
 /// </summary>
 public class AIcontrol : MonoBehaviour {
 		public Animator Playeranim;
-		public static float Steerinput=0;
-		public static bool Leftlean;
-		public static bool Rightlean;
-		public static bool Accel;
-		public static bool Deaccel;
-		public static bool Boosterclicked;
+		public float Steerinput=0;
+		public bool Leftlean;
+		public bool Rightlean;
+		public bool Accel;
+		public bool Deaccel;
+		public bool Boosterclicked;
 		public float Health=100f;
 		public float speed=50f;
 		public float Maxspeed=50f;
@@ -91,11 +91,13 @@ public class AIcontrol : MonoBehaviour {
 				if(Sportlightobj){
 						Sportlightobj.gameObject.SetActive(false);
 				}
-				if(Menupage.Nightmode){
+				if(Menupage.Nightmode && Sportlightobj){
 						Sportlightobj.gameObject.SetActive(true);
 				}
 				
 				_Bikerigidbody=GetComponent<Rigidbody>();
+				
+				_UIcontrolobj=UIcontrol.Obj;
 				
 				Accel=true;
 				

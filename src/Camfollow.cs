@@ -136,6 +136,7 @@ public class Camfollow : MonoBehaviour {
 				
 				
 				Campos=_Camobj.transform.localPosition;
+				Campos.z=offsetzvalue;
 				
 				if(Camviewvalue==4){
 						

@@ -322,7 +322,7 @@ public class Gamecontrol : MonoBehaviour
 					// enabling the handle for tilting..
 					if (handle != null) {
 						handle.transform.rotation = Quaternion.Lerp (handle.transform.rotation,
-							Quaternion.Euler (handleXRot, -Steerinput * 0, handle.transform.rotation.z), 5f * Time.deltaTime);
+							Quaternion.Euler (handleXRot, -Steerinput * 0, handle.transform.eulerAngles.z), 5f * Time.deltaTime);
 					}
 				}
 
@@ -333,8 +333,8 @@ public class Gamecontrol : MonoBehaviour
 			}
 		}
 
-		// While boost is held the speed is not clamped so nitro can exceed Maxspeed.
-		if (Boosterclicked == false)//if user clicks the boost button then no need to restrict the speed value...
+		// While boost is held with nitro left the speed is not clamped so nitro can exceed Maxspeed.
+		if (Boosterclicked == false || Boostercount <= 0)//if user clicks the boost button then no need to restrict the speed value...
 		{
 			speed = Mathf.Clamp (speed, 5, Maxspeed);
 		}
@@ -354,6 +354,7 @@ public class Gamecontrol : MonoBehaviour
 			// In the air speed is raised to at least 60 so the car clears the ramp gap.
 			if (speed < 60) {
 				speed = 60;
+				Forcedir.z = speed;
 			}
 
 			_Bikerigidbody.velocity = Forcedir;// car forward velocity before jumping...
@@ -473,8 +474,7 @@ public class Gamecontrol : MonoBehaviour
 
 	void OnCollisionEnter(Collision col)// someother crashed with player... 
 	{
-		// col.transform.parent must exist or this log line throws.
-		Debug.Log ("Col tag :: " + col.transform.tag + " Col Name :: " + col.transform.parent.name);
+		Debug.Log ("Col tag :: " + col.transform.tag + " Col Name :: " + (col.transform.parent ? col.transform.parent.name : col.transform.name));
 
 		// Slow contacts below 15 are ignored entirely, including ramp and landing handling.
 		if (speed < 15) {//if the speed value is <15 then donot store change health condition...

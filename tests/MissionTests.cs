@@ -71,7 +71,7 @@ public class MissionTests
 		Assert.Contains ("mission=\"REACH CHECK POINT!\"", status);
 		Assert.Contains ("Multiplayerset", status);
 		var rival = AIcontrol.Obj;
-		Assert.True (Ride (40, () => AIcontrol.Boosterclicked));
+		Assert.True (Ride (40, () => rival.Boosterclicked));
 		Assert.True (rival.Nitroeffect.activeSelf);
 		Assert.InRange (System.Array.IndexOf (rival.Playervoiceclips, rival.Playervoicesource.clip), 0, 10);
 		Assert.NotEqual (2, rival.transform.position.x);
@@ -80,5 +80,20 @@ public class MissionTests
 		PlaceAhead (UIcontrol.Obj.Checkpointobj, (playerFirst ? Player : rival.transform).position.z - Player.position.z + 10, -Player.position.x);
 		Assert.Contains ($"result=\"{result}\"", Do ("wait 3"));
 		Assert.Equal (playerFirst, Upgradepage.CheckCash () >= UIcontrol.Obj.Multiplayerrewardvalue);
+	}
+
+	[Fact]
+	public void Race_EachOfTwoRivalsBoostsOnItsOwn ()
+	{
+		Start ("game", "multiplayer", "seed", "1");
+		var rival = AIcontrol.Obj;
+		rival.Boostercount = 50;
+		var second = Object.Instantiate (rival.gameObject, rival.transform.position + new Vector3 (-4, 0, 0), Quaternion.identity).GetComponent<AIcontrol> ();
+		Do ("wait 6");
+		rival.Enablebooster ();
+		Do ("wait 2");
+		Assert.True (rival.IsBooster);
+		Assert.False (second.Nitroeffect.activeSelf);
+		Assert.Equal (50, second.Boostercount);
 	}
 }

@@ -19,6 +19,7 @@ public class RideTests
 		Assert.Contains ("speed=50 ", status);
 		Assert.Contains ("Ingamecontrols", status);
 		Assert.Equal (Gamecontrol.Obj.Maxspeed, Gamecontrol.Obj.speed);
+		Assert.Contains ("speed=50 ", Do ("UIcontrol.BoosterClicked", "wait 2"));
 		Assert.Equal (Mathf.CeilToInt (Player.position.z / 4).ToString (), UIcontrol.Obj.Ingamedistancetravelled.text);
 		Do ("UIcontrol.Disablebooster", "wait 2");
 		Assert.InRange (Gamecontrol.Obj.speed, 30, 40);
@@ -169,6 +170,10 @@ public class RideTests
 		Assert.DoesNotContain ("Shieldobj", Do ("wait 3"));
 
 		Do ("UIcontrol.Accelnow", "wait 1");
+		var wall = new GameObject ("Wall");
+		wall.AddComponent<BoxCollider> ();
+		PlaceAhead (wall, 4);
+		Assert.Contains ("health=90 ", Do ("wait 0.5"));
 		PlaceAhead (Hull (car => car.Rampobj == null && car.transform.position.z > Player.position.z + 20), 4);
 		Assert.Contains ("Resumpageset", Do ("wait 2.5"));
 		status = Do ("wait 5");

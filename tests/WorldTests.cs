@@ -105,6 +105,10 @@ public class WorldTests
 		Assert.Same (hud.Nightskybox, RenderSettings.skybox);
 		Assert.Equal (hud.Directionlightcolor, hud.Directionlightref.color);
 		Assert.True (Gamecontrol.Obj.Sportlightobj.gameObject.activeSelf);
+		Start ("game", "night", "multiplayer", "seed", "1");
+		AIcontrol.Obj.Sportlightobj = null;
+		Do ("wait 6");
+		Assert.True (AIcontrol.Travelleddistance > 0);
 	}
 
 	[Fact]
