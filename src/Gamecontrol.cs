@@ -200,8 +200,8 @@ public class Gamecontrol : MonoBehaviour
 			speedometerText.text = Mathf.CeilToInt(speed).ToString();
 		}
 
-		// Mission type 1 is finished by distance; reaching it also grants a permanent shield.
-		if (Menupage.Missionmode && Travelleddistance >= _UIcontrolobj.Distancetarget && _UIcontrolobj.Missiontype == 1) {
+		// The distance mission is finished here; reaching it also grants a permanent shield.
+		if (Menupage.Missionmode && Travelleddistance >= _UIcontrolobj.Distancetarget && _UIcontrolobj.Missiontype == (int)UIcontrol.Missiondata.Missiontype.Distance) {
 
 			Dontcrashnow = true;
 			Shieldobj.SetActive (true);
@@ -601,7 +601,7 @@ public class Gamecontrol : MonoBehaviour
 		Boostercount = Mathf.Clamp (Boostercount, 0, 100);
 		_UIcontrolobj.Boosterfillimg.fillAmount = Boostercount / 100;
 
-		if (_UIcontrolobj.Missiontype == 4 && Menupage.Missionmode) {
+		if (_UIcontrolobj.Missiontype == (int)UIcontrol.Missiondata.Missiontype.Stunts && Menupage.Missionmode) {
 
 			_UIcontrolobj.Performedstunts++;
 
@@ -644,8 +644,8 @@ public class Gamecontrol : MonoBehaviour
 
 			_UIcontrolobj.Overtakenvehiclecount++;
 
-			// Only vehicles whose name contains "Heavy" count toward mission type 2.
-			if (Menupage.Missionmode && col.transform.name.Contains("Heavy") && _UIcontrolobj.Missiontype == 2) {
+			// Only vehicles whose name contains "Heavy" count toward the overtake mission.
+			if (Menupage.Missionmode && col.transform.name.Contains("Heavy") && _UIcontrolobj.Missiontype == (int)UIcontrol.Missiondata.Missiontype.Overtake) {
 
 				_UIcontrolobj.OvertakeHeavyvehilcecount++;//heavy vehicle overtaked count....
 
@@ -750,7 +750,7 @@ public class Gamecontrol : MonoBehaviour
 
 		if (_UIcontrolobj.Coinstarget>0 && Menupage.Missionmode) {
 			_UIcontrolobj.Collectedcoincount++;
-			if (_UIcontrolobj.Collectedcoincount >= _UIcontrolobj.Coinstarget && _UIcontrolobj.Missiontype == 0) {
+			if (_UIcontrolobj.Collectedcoincount >= _UIcontrolobj.Coinstarget && _UIcontrolobj.Missiontype == (int)UIcontrol.Missiondata.Missiontype.Coins) {
 				Dontcrashnow = true;
 				Shieldobj.SetActive (true);
 
