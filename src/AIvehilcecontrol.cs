@@ -210,7 +210,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 				}
 				
 				
-				GameObject obj=(GameObject) Instantiate(Resources.Load ("Prefabs/Vehicle"+GetNumber()) as GameObject,pos,Quaternion.identity);
+				GameObject obj=Instantiate(Resources.Load ("Prefabs/Vehicle"+GetNumber()) as GameObject,pos,Quaternion.identity);
 				
 				Allvehilces.Add(obj);
 				
@@ -325,7 +325,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 				}
 				
 						
-				GameObject obj=(GameObject)Instantiate(Resources.Load ("Prefabs/Vehicle"+GetNumber()),pos,Quaternion.identity) as GameObject;
+				GameObject obj=(GameObject)Instantiate(Resources.Load ("Prefabs/Vehicle"+GetNumber()),pos,Quaternion.identity);
 				
 				
 				Allvehilces.Add(obj);
@@ -377,7 +377,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 				
 				if(!Stopcreatingcoins){
 						
-						GameObject obj=(GameObject) Instantiate(Resources.Load("Coinset") as GameObject,coinpos,Quaternion.identity);
+						GameObject obj=Instantiate(Resources.Load("Coinset") as GameObject,coinpos,Quaternion.identity);
 						
 						Coinsets.Add(obj);
 						
@@ -436,7 +436,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 				
 				if(!Stopcreatingboosters){
 						
-						GameObject obj=(GameObject) Instantiate(Resources.Load("Booster") as GameObject,Boosterpos,Quaternion.identity);
+						GameObject obj=Instantiate(Resources.Load("Booster") as GameObject,Boosterpos,Quaternion.identity);
 						
 						Boosters.Add(obj);
 						

@@ -36,7 +36,7 @@ public class Profilepage : MonoBehaviour
         // At least 4 characters are needed. "abc" is rejected and the validation text is shown.
         if (_Inputfieldref.text.Length > 3)
         {
-            PlayerPrefs.SetString(Upgradepage.Username, _Inputfieldref.text.ToString());
+            PlayerPrefs.SetString(Upgradepage.Username, _Inputfieldref.text);
             gameObject.SetActive(false);
         }
         else
