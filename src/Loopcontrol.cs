@@ -15,21 +15,21 @@ public class Loopcontrol : MonoBehaviour
 
 	private Vector2[] curvesList = new Vector2[]{ new Vector2(1f,1f), 
 		new Vector2(0.8f, 0.9f),
-		new Vector3(1.5f, 1.2f),
-		new Vector3(1.15f, 1f),
-		new Vector3(-1f, -1f),
+		new Vector2(1.5f, 1.2f),
+		new Vector2(1.15f, 1f),
+		new Vector2(-1f, -1f),
 		new Vector2(1f, 0.2f),
 		new Vector2(1.2f, 1.2f),
 		new Vector2(-1.1f, 1f),
 		new Vector2(-1f, 1f),
 		new Vector2(1.15f, 1f),
 		new Vector2(-1.15f, 0.5f),
-		new Vector3(1f, -1f),
-		new Vector3(-1f, -1f),
-		new Vector3(1.05f, -0.2f),
-		new Vector3(1f, -1.8f),
-		new Vector3(1.5f, -1.2f),
-		new Vector3(0f, 1.8f)
+		new Vector2(1f, -1f),
+		new Vector2(-1f, -1f),
+		new Vector2(1.05f, -0.2f),
+		new Vector2(1f, -1.8f),
+		new Vector2(1.5f, -1.2f),
+		new Vector2(0f, 1.8f)
         };
 	private int randomCurve;
 	public bool changeCurve;

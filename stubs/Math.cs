@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3 (float x, float y, float z = 0)
+		public Vector3 (float x, float y, float z)
 		{
 			this.x = x;
 			this.y = y;
@@ -60,7 +60,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals (object other) => other is Vector3 v && this == v;
 		public override int GetHashCode () => (x, y, z).GetHashCode ();
-		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 	}
 
 	public struct Vector4
