@@ -43,11 +43,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 		
 		public static bool Istwoway;
 		
-		Vector3 temppos;
-		
 		Vector3 coinpos;
-		
-		Vector3 currentcoinpos;
 		
 		Vector3 Boosterpos;
 		
@@ -306,9 +302,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 										}
 										
 										
-										temppos=Poolvehicles[a].transform.position;
-										
-										pos.y=temppos.y;
+										pos.y=Poolvehicles[a].transform.position.y;
 										
 										Poolvehicles[a].transform.position=pos;
 										
@@ -393,10 +387,8 @@ public class AIvehilcecontrol : MonoBehaviour {
 								for(int a=0;a<Coinsets.Count;a++){
 										
 										
-										currentcoinpos=Coinsets[a].transform.position;
 										
-										
-										if(currentcoinpos.z<Playerobj.transform.position.z-50f){
+										if(Coinsets[a].transform.position.z<Playerobj.transform.position.z-50f){
 												Coinsets[a].transform.position=coinpos;
 												
 												Coinsets[a].GetComponent<Coinset>().Resetelements();
