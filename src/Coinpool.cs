@@ -27,7 +27,7 @@ public class Coinpool : MonoBehaviour
 		// Pool size is fixed at ten; when all ten are active, further Enablecoinnow calls are
 		// dropped silently.
 		Allcoins = new GameObject[10];
-		for (int i = 0; i < 10; i++) {
+		for (int i = 0; i < Allcoins.Length; i++) {
 			Allcoins[i] = Instantiate ((Resources.Load ("Coinobj")) as GameObject);
 			Allcoins[i].SetActive (false);
 		}
